@@ -13,12 +13,8 @@ namespace АРМ_Мастер
                     // A marker file in the folder means no server lives there, so the client is
                     // started instead of the server.
                     fileName = directory + @"\APM MACTEP.exe";
-                    StartProcess(directory, fileName);
                 }
-                else
-                {
-                    StartProcess(directory, fileName);
-                }
+                StartProcess(directory, fileName);
             }
         }
         
