@@ -50,7 +50,6 @@ namespace Server
 		{
 			ArrayList destB = new ArrayList ();
 			{   // convert bool into byte 
-				Boolean k = false;
 				byte[] destBB;
 				byte bLayer = 0;
 				byte bRow = 0;
@@ -83,7 +82,7 @@ namespace Server
 									byte bb = 0;
 									// Bools become 1 or 0. Any other element is unboxed as a byte,
 									// so it must be a boxed byte or the cast throws.
-									if (((ArrayList)((ArrayList)((ArrayList)BB[i])[j])[f])[g].GetType() == k.GetType())
+									if (((ArrayList)((ArrayList)((ArrayList)BB[i])[j])[f])[g].GetType() == typeof(bool))
 									{
 										if ((bool)((ArrayList)((ArrayList)((ArrayList)BB[i])[j])[f])[g])
 										{
