@@ -37,11 +37,11 @@ namespace Server
 			cmdCommand = (Command)BitConverter.ToInt32(data, 0);
 			
 			// Расщепление и выделение Длины строки, если таковая имеется
-			int nameLen = BitConverter.ToInt32(data, 4);
+			int messageLen = BitConverter.ToInt32(data, 4);
 			
 			// Инициализация строки сообщения
-			if(nameLen > 0 && nameLen <= data.Length - 8)
-				strMessage = Encoding.ASCII.GetString(data, 8, nameLen);
+			if(messageLen > 0 && messageLen <= data.Length - 8)
+				strMessage = Encoding.ASCII.GetString(data, 8, messageLen);
 			else
 				strMessage = null;
 		}
