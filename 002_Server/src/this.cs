@@ -55,8 +55,7 @@ namespace Server
 				byte bRow = 0;
 				byte bColumn = 0;
 				
-				System.Collections.Generic.List<byte> result;
-				result = new System.Collections.Generic.List<byte>();
+				var result = new System.Collections.Generic.List<byte>();
 				
 				// Добавление первого элемента
 				result.AddRange(BitConverter.GetBytes((int)cmdCommand));
